@@ -100,54 +100,48 @@ namespace superNonInfringementBros
             base.Initialize();
         }
 
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
         {
             // The index order in each array must match the TextureID values in the level XML.
             // Index 0 of powerUpTextures must also stay the health pack, because healthID is 0.
-            if (loadAllContent)
-            {
-                levelTextures[0] = content.Load<Texture2D>("graphics\\groundMiddle1");
-                levelTextures[1] = content.Load<Texture2D>("graphics\\groundMiddle3");
-                levelTextures[2] = content.Load<Texture2D>("graphics\\groundMiddle10");
-                levelTextures[3] = content.Load<Texture2D>("graphics\\groundRightEdge");
-                levelTextures[4] = content.Load<Texture2D>("graphics\\groundLeftEdge");
-                levelTextures[5] = content.Load<Texture2D>("graphics\\brick1");
-                levelTextures[6] = content.Load<Texture2D>("graphics\\brick3");
-                levelTextures[7] = content.Load<Texture2D>("graphics\\brick5");
-                levelTextures[8] = content.Load<Texture2D>("graphics\\brickLeftEdge");
-                levelTextures[9] = content.Load<Texture2D>("graphics\\brickRightEdge");
-                levelTextures[10] = content.Load<Texture2D>("graphics\\spikes");
-                levelTextures[11] = content.Load<Texture2D>("graphics\\tree");
+            levelTextures[0] = content.Load<Texture2D>("graphics\\groundMiddle1");
+            levelTextures[1] = content.Load<Texture2D>("graphics\\groundMiddle3");
+            levelTextures[2] = content.Load<Texture2D>("graphics\\groundMiddle10");
+            levelTextures[3] = content.Load<Texture2D>("graphics\\groundRightEdge");
+            levelTextures[4] = content.Load<Texture2D>("graphics\\groundLeftEdge");
+            levelTextures[5] = content.Load<Texture2D>("graphics\\brick1");
+            levelTextures[6] = content.Load<Texture2D>("graphics\\brick3");
+            levelTextures[7] = content.Load<Texture2D>("graphics\\brick5");
+            levelTextures[8] = content.Load<Texture2D>("graphics\\brickLeftEdge");
+            levelTextures[9] = content.Load<Texture2D>("graphics\\brickRightEdge");
+            levelTextures[10] = content.Load<Texture2D>("graphics\\spikes");
+            levelTextures[11] = content.Load<Texture2D>("graphics\\tree");
 
-                enemyTextureList[0] = content.Load<Texture2D>("graphics\\sheetSadBlob");
-                enemyTextureList[1] = content.Load<Texture2D>("graphics\\sheetBouncingBlob");
-                enemyTextureList[2] = content.Load<Texture2D>("graphics\\sheetFlyingBlob");
+            enemyTextureList[0] = content.Load<Texture2D>("graphics\\sheetSadBlob");
+            enemyTextureList[1] = content.Load<Texture2D>("graphics\\sheetBouncingBlob");
+            enemyTextureList[2] = content.Load<Texture2D>("graphics\\sheetFlyingBlob");
 
-                powerUpTextures[0] = content.Load<Texture2D>("graphics\\healthPack");
-                powerUpTextures[1] = content.Load<Texture2D>("graphics\\superJump");
+            powerUpTextures[0] = content.Load<Texture2D>("graphics\\healthPack");
+            powerUpTextures[1] = content.Load<Texture2D>("graphics\\superJump");
 
-                backgroundTexture[0] = content.Load<Texture2D>("graphics\\background0");
-                backgroundTexture[1] = content.Load<Texture2D>("graphics\\hills");
-                backgroundTexture[2] = content.Load<Texture2D>("graphics\\stars");
-                backgroundTexture[3] = content.Load<Texture2D>("graphics\\darkLevel");
+            backgroundTexture[0] = content.Load<Texture2D>("graphics\\background0");
+            backgroundTexture[1] = content.Load<Texture2D>("graphics\\hills");
+            backgroundTexture[2] = content.Load<Texture2D>("graphics\\stars");
+            backgroundTexture[3] = content.Load<Texture2D>("graphics\\darkLevel");
 
-                heroTexture = content.Load<Texture2D>("graphics\\sheetHero");
-                endOfLevelTexture = content.Load<Texture2D>("graphics\\goalFlag");
-                overlayTexture = content.Load<Texture2D>("graphics\\overlay");
-                hudBackground = content.Load<Texture2D>("graphics\\hudBackground");
-            }
-            // This runs even when only device resources are reloaded. LoadLevel is given a score
-            // of 0, so that path restarts the current level with a fresh hero and a zero score.
+            heroTexture = content.Load<Texture2D>("graphics\\sheetHero");
+            endOfLevelTexture = content.Load<Texture2D>("graphics\\goalFlag");
+            overlayTexture = content.Load<Texture2D>("graphics\\overlay");
+            hudBackground = content.Load<Texture2D>("graphics\\hudBackground");
+            // LoadLevel is given a score of 0, so the first level starts with a fresh hero and a
+            // zero score.
             LoadLevel(0);
         }
 
         // Unloads any textures we loaded ourselves
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
         {
-            if (unloadAllContent)
-            {
-                content.Unload();
-            }
+            content.Unload();
         }
 
         // Performs physics and input logic
@@ -198,7 +192,7 @@ namespace superNonInfringementBros
             graphics.GraphicsDevice.Clear(Color.Black);
 
             // draw background
-            sprites.Begin(SpriteBlendMode.AlphaBlend);
+            sprites.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             DrawBackground();
             DrawLevelElements();
             DrawEnemies();
@@ -674,7 +668,7 @@ namespace superNonInfringementBros
 
         private void DrawHud()
         {
-            sprites.Begin(SpriteBlendMode.AlphaBlend);
+            sprites.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             Vector2 location;
             location.X = 0;
             location.Y = 0;
@@ -704,7 +698,7 @@ namespace superNonInfringementBros
 
         private void DrawGameOver()
         {
-            sprites.Begin(SpriteBlendMode.AlphaBlend);
+            sprites.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             Vector2 location;
             location.X = 0;
             location.Y = 0;

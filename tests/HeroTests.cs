@@ -19,20 +19,22 @@ namespace Tests
             return hero.X - x;
         }
 
+        static void Updates(Hero hero, int frames, double friction)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                hero.Update(friction);
+            }
+        }
+
         static double BrakingDistance(double friction)
         {
             Hero hero = Grounded();
             hero.MoveRight();
-            for (int i = 0; i < 100; i++)
-            {
-                hero.Update(1);
-            }
+            Updates(hero, 100, 1);
             hero.Brakes();
             double x = hero.X;
-            for (int i = 0; i < 1000; i++)
-            {
-                hero.Update(friction);
-            }
+            Updates(hero, 1000, friction);
             Assert.Equal(0, Step(hero, friction));
             return hero.X - x;
         }
@@ -42,17 +44,11 @@ namespace Tests
         {
             Hero hero = Grounded();
             hero.MoveRight();
-            for (int i = 0; i < 100; i++)
-            {
-                hero.Update(1);
-            }
+            Updates(hero, 100, 1);
             // A frame's acceleration may pass the cap once before the next frame clamps it.
             Assert.InRange(Step(hero, 1), 6, 6.08 + 1e-9);
             hero.Run();
-            for (int i = 0; i < 100; i++)
-            {
-                hero.Update(1);
-            }
+            Updates(hero, 100, 1);
             Assert.InRange(Step(hero, 1), 9, 9.12 + 1e-9);
             hero.NotRunning();
             Assert.Equal(6, Step(hero, 1), 6);
@@ -140,10 +136,7 @@ namespace Tests
         {
             Hero hero = Grounded();
             hero.TakeDamage();
-            for (int i = 0; i < 119; i++)
-            {
-                hero.Update(1);
-            }
+            Updates(hero, 119, 1);
             hero.TakeDamage();
             Assert.Equal(4, hero.Health);
             hero.Update(1);
@@ -154,10 +147,7 @@ namespace Tests
             for (int hit = 0; hit < 5; hit++)
             {
                 hero.TakeDamage();
-                for (int i = 0; i < 120; i++)
-                {
-                    hero.Update(1);
-                }
+                Updates(hero, 120, 1);
             }
             hero.Land(54);
             Assert.True(hero.IsDead());

@@ -70,9 +70,7 @@ namespace superNonInfringementBros
             {
                 this.horzVelocity = -this.horzVelocity;
             }
-            // This assigns textureID to both fields, so the starting vertical velocity equals the
-            // texture number.
-            this.vertVelocity = this.textureID = textureID;
+            this.textureID = textureID;
             this.movementID = movementID;
             this.damage = damage;
         }
@@ -126,7 +124,7 @@ namespace superNonInfringementBros
                     {
                         y += maxVertVelocity;
                     }
-                    else
+                    else if (heroY < y)
                     {
                         y -= maxVertVelocity;
                     }

@@ -424,6 +424,7 @@ namespace superNonInfringementBros
                 if (level.Enemies[i].IsDead())
                 {
                     level.Enemies.Remove(level.Enemies[i]);
+                    i--;
                 }
             }
         }

@@ -54,8 +54,8 @@ namespace superNonInfringementBros
         public int backgroundID;
 
         /// <summary>
-        /// Copies the loaded data into runtime objects and hands them to the level. A null save
-        /// throws here, so a file that fails to deserialize ends the load with an exception.
+        /// Copies the loaded data into runtime objects and hands them to the level. A file that
+        /// fails to deserialize has already ended the load with an exception in LoadGame.
         /// </summary>
         private void SetState(SaveState save, Level level)
         {
@@ -119,12 +119,13 @@ namespace superNonInfringementBros
                 reader.XmlResolver = null;
                 try
                 {
-                    // A malformed file raises InvalidOperationException, which is swallowed,
-                    // leaving newSave null for SetState.
+                    // A malformed file raises InvalidOperationException, which is passed on to the
+                    // caller.
                     newSave = (SaveState)fileXMLReader.Deserialize(reader);
                 }
                 catch (InvalidOperationException)
                 {
+                    throw;
                 }
             }
             SetState(newSave, level);

@@ -514,7 +514,7 @@ namespace superNonInfringementBros
             {
                 currentLevel++;
                 // After level 4 the game ends instead of loading another level.
-                if (currentLevel <= 4)
+                if (currentLevel <= maxLevels)
                 {
                     LoadLevel(hud.ScoreInt);
                 }
@@ -549,7 +549,7 @@ namespace superNonInfringementBros
         {
             // Past the last level nothing is loaded, so the current level and hero stay as they
             // are for the game-over screen.
-            if (currentLevel > 4)
+            if (currentLevel > maxLevels)
             {
                 return;
             }

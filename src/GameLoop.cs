@@ -531,7 +531,7 @@ namespace superNonInfringementBros
             // 3200, hero X 3000 gives a border of 2400, and hero X 1000 gives 600.
             if (hero.X + screenWidth / 2 > level.Width)
             {
-                leftScreenBorder = (int)level.Width - screenWidth;
+                leftScreenBorder = level.Width - screenWidth;
             }
             else if (hero.X < screenWidth / 2)
             {
@@ -598,8 +598,8 @@ namespace superNonInfringementBros
             for (int i = 0; i < level.LevelElements.Count; i++)
             {
                 Vector2 location;
-                location.X = (int)level.LevelElements[i].X - (leftScreenBorder);
-                location.Y = (int)level.LevelElements[i].Y;
+                location.X = level.LevelElements[i].X - (leftScreenBorder);
+                location.Y = level.LevelElements[i].Y;
                 sprites.Draw(levelTextures[level.LevelElements[i].TextureID], location, Color.White);
             }
         }
@@ -629,8 +629,8 @@ namespace superNonInfringementBros
             for (int i = 0; i < level.PowerUps.Count; i++)
             {
                 Vector2 location;
-                location.X = (int)level.PowerUps[i].X - (leftScreenBorder);
-                location.Y = (int)level.PowerUps[i].Y;
+                location.X = level.PowerUps[i].X - (leftScreenBorder);
+                location.Y = level.PowerUps[i].Y;
                 sprites.Draw(powerUpTextures[level.PowerUps[i].TextureID], location, Color.White);
             }
         }
@@ -683,7 +683,7 @@ namespace superNonInfringementBros
             location.Y = hud.Padding;
             fontSpriteBatch.DrawString(arial, hud.ScoreString, location, Color.Black);
             // score
-            location.Y += (int)((float)hud.Padding * 1.8);
+            location.Y += (int)(hud.Padding * 1.8);
             fontSpriteBatch.DrawString(arial, hud.Score, location, Color.Black);
             // health string
             location.X = screenWidth - hud.Padding - arial.MeasureString(hud.HealthString).X;
@@ -691,7 +691,7 @@ namespace superNonInfringementBros
             fontSpriteBatch.DrawString(arial, hud.HealthString, location, Color.Black);
             // health
             location.X = screenWidth - hud.Padding - arial.MeasureString(hero.Health.ToString()).X;
-            location.Y += (int)((float)hud.Padding * 1.8);
+            location.Y += (int)(hud.Padding * 1.8);
             fontSpriteBatch.DrawString(arial, hero.Health.ToString(), location, Color.Black);
 
             fontSpriteBatch.End();

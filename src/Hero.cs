@@ -49,10 +49,10 @@ namespace superNonInfringementBros
 
         public Hero(int x, int y)
         {
-            this.x = (double) x;
-            this.y = (double) y;
-            this.previousX = (double) x;
-            this.previousY = (double) y;
+            this.x = x;
+            this.y = y;
+            this.previousX = x;
+            this.previousY = y;
 
         }
 

@@ -58,7 +58,7 @@ namespace superNonInfringementBros
                 }
                 else // direction == -1
                 {
-                    velocity -= (delay * acceleration * friction); ;
+                    velocity -= (delay * acceleration * friction);
                 }
             }//End of if moving
             else //if not moving, we slow down to a stop
